@@ -5,16 +5,16 @@ using Xamarin.Forms;
 
 namespace QuariTro.XPlatform.ViewModel {
 	public class vmAbout : BaseViewModel {
-		public ICommand CommandLexpress { get { return new Command(delegate { OnLexpressTapped(); }); } }
-		public ICommand CommandLeMauricien { get { return new Command(delegate { OnLeMauricienTapped(); }); } }
-		public ICommand CommandDefiMedia { get { return new Command(delegate { OnDefiMediaTapped(); }); } }
-		public ICommand CommandNousContacter { get { return new Command(delegate { OnNousContacterTapped(); }); } }
-		public ICommand CommandLexpressEmail { get { return new Command(delegate { OnLexpressEmailTapped(); }); } }
-		public ICommand CommandLeMauricienEmail { get { return new Command(delegate { OnLeMauricienEmailTapped(); }); } }
-		public ICommand CommandDefiMediaEmail { get { return new Command(delegate { OnDefiMediaEmailTapped(); }); } }
-		public ICommand CommandLexpressPhone { get { return new Command(delegate { OnLexpressPhoneTapped(); }); } }
-		public ICommand CommandLeMauricienPhone { get { return new Command(delegate { OnLeMauricienPhoneTapped(); }); } }
-		public ICommand CommandDefiMediaPhone { get { return new Command(delegate { OnDefiMediaPhoneTapped(); }); } }
+		public ICommand CommandLexpress { get { return new Command(delegate () { OnLexpressTapped(); }); } }
+		public ICommand CommandLeMauricien { get { return new Command(delegate () { OnLeMauricienTapped(); }); } }
+		public ICommand CommandDefiMedia { get { return new Command(delegate () { OnDefiMediaTapped(); }); } }
+		public ICommand CommandNousContacter { get { return new Command(delegate () { OnNousContacterTapped(); }); } }
+		public ICommand CommandLexpressEmail { get { return new Command(delegate () { OnLexpressEmailTapped(); }); } }
+		public ICommand CommandLeMauricienEmail { get { return new Command(delegate () { OnLeMauricienEmailTapped(); }); } }
+		public ICommand CommandDefiMediaEmail { get { return new Command(delegate () { OnDefiMediaEmailTapped(); }); } }
+		public ICommand CommandLexpressPhone { get { return new Command(delegate () { OnLexpressPhoneTapped(); }); } }
+		public ICommand CommandLeMauricienPhone { get { return new Command(delegate () { OnLeMauricienPhoneTapped(); }); } }
+		public ICommand CommandDefiMediaPhone { get { return new Command(delegate () { OnDefiMediaPhoneTapped(); }); } }
 
 		public string ApplicationName => AppInfo.Name;
 		public string ApplicationVersion => VersionTracking.CurrentVersion;

@@ -1,5 +1,3 @@
-using QuariTro.Xamarin.XF_Components;
-using QuariTro.Xamarin.XF_View;
 using QuariTro.XPlatform.ViewModel;
 using Microsoft.AppCenter.Analytics;
 using Newtonsoft.Json;

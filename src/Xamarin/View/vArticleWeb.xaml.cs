@@ -1,4 +1,3 @@
-using QuariTro.XPlatform.Helpers;
 using QuariTro.XPlatform.Model;
 using QuariTro.XPlatform.ViewModel;
 using System;

@@ -1,4 +1,3 @@
-using IncrementalListView.FormsPlugin;
 using QuariTro.XPlatform;
 using QuariTro.XPlatform.Model;
 using QuariTro.XPlatform.ViewModel;

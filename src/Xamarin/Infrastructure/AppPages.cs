@@ -1,0 +1,11 @@
+namespace QuariTro.Xamarin.Infrastructure
+{
+    public enum AppPages
+    {
+        vMenu,
+        vHome,
+        vArticle,
+        vLesPlusLus,
+        vAbout
+    }
+}

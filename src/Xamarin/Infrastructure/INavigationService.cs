@@ -1,0 +1,9 @@
+using System;
+
+namespace QuariTro.Xamarin.Infrastructure
+{
+    public interface INavigationService
+    {
+        void Configure(AppPages pageKey, Type pageType);
+    }
+}
