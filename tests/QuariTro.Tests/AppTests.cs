@@ -1,0 +1,43 @@
+using System.Linq;
+using QuariTro.Droid;
+using QuariTro.Xamarin.View;
+using QuariTro.XPlatform.Model;
+using Xamarin.Forms;
+using Xunit;
+
+// The app keeps static state (App.Locator, SimpleIoc.Default, the views' view models): one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace QuariTro.Tests
+{
+    public class AppTests
+    {
+        [Fact]
+        public void Start_ShowsTheMenuAndTheHomePage()
+        {
+            var app = Phone.Start();
+
+            var menu = Assert.IsType<vMenu>(app.MainPage);
+            var master = Assert.IsType<vMenuMaster>(menu.Flyout);
+            Assert.Equal(new[] { "à la une", "les plus lus", "contact" },
+                master.ListView.ItemsSource.Cast<mMenuItem>().Select(m => m.Title));
+            var home = Assert.IsType<vHome>(((NavigationPage)menu.Detail).CurrentPage);
+            Assert.Equal("à la une", home.Title);
+        }
+
+        [Theory]
+        [InlineData("les plus lus", typeof(vLesPlusLus))]
+        [InlineData("contact", typeof(vAbout))]
+        public void Menu_ShowsTheSelectedPage(string title, System.Type pageType)
+        {
+            var menu = (vMenu)Phone.Start().MainPage;
+            var master = (vMenuMaster)menu.Flyout;
+
+            master.ListView.SelectedItem = master.ListView.ItemsSource.Cast<mMenuItem>().Single(m => m.Title == title);
+
+            var page = ((NavigationPage)menu.Detail).CurrentPage;
+            Assert.IsType(pageType, page);
+            Assert.Equal(title, page.Title);
+        }
+    }
+}
