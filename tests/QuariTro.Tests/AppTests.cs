@@ -10,6 +10,7 @@ using Xunit;
 
 namespace QuariTro.Tests
 {
+    [Collection("app")]
     public class AppTests
     {
         [Fact]

@@ -1,0 +1,117 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using QuariTro.Droid;
+using QuariTro.Xamarin.View;
+using QuariTro.XPlatform.Model;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xunit;
+
+namespace QuariTro.Tests
+{
+    [Collection("app")]
+    public class ArticleTests
+    {
+        readonly NewsServiceFixture service;
+
+        public ArticleTests(NewsServiceFixture service) => this.service = service;
+
+        static Page Open(mArticle article)
+        {
+            var navigation = (NavigationPage)((FlyoutPage)Application.Current.MainPage).Detail;
+            navigation.PushAsync(new vArticlePreview(article));
+            Phone.WaitWhileBusy(navigation.CurrentPage);
+            return navigation.CurrentPage;
+        }
+
+        [Fact]
+        public void Open_FromHome_LoadsTheArticle_AndReadMoreOpensTheWeb()
+        {
+            var home = Screen.Home();
+            var app = Application.Current;
+            var row = vHome.ViewModel.ArticlesCollection.First(a => a.ArticleID == 101);
+            var stored = service.Store.Articles.Single(a => a.ArticleID == 101);
+            var reads = stored.ReadCount;
+
+            home.FindByName<CollectionView>("listArticles").SelectedItem = row;
+
+            var preview = Assert.IsType<vArticlePreview>(Screen.Current(app));
+            Phone.WaitWhileBusy(preview);
+            Assert.Equal(reads + 1, stored.ReadCount);
+            Assert.Equal(stored.Content.Substring(0, 290) + "...", preview.FindByName<Label>("txtContent").Text);
+            var readMore = preview.FindByName<Label>("txtReadMore");
+            Assert.Equal("Lire la suite", readMore.Text);
+
+            ((TapGestureRecognizer)readMore.GestureRecognizers[0]).Command.Execute(null);
+            var web = Assert.IsType<vArticleWeb>(Screen.Current(app));
+            var webView = (WebView)((Grid)web.Content).Children[0];
+            Assert.Equal(stored.Uri, ((UrlWebViewSource)webView.Source).Url);
+        }
+
+        [Fact]
+        public void Article_LoadsItsContentWhenItAppears()
+        {
+            var app = Phone.Start();
+            var stored = service.Store.Articles.Single(a => a.ArticleID == 102);
+
+            ((NavigationPage)((FlyoutPage)app.MainPage).Detail).PushAsync(new vArticle(new mArticle { ArticleID = 102 }));
+
+            var page = Assert.IsType<vArticle>(Screen.Current(app));
+            Phone.WaitWhileBusy(page);
+            Assert.Equal(stored.Content, page.FindByName<Label>("txtContent").Text);
+            Assert.Equal(stored.Title, page.FindByName<Label>("txtTitle").Text);
+        }
+
+        [Fact]
+        public void Share_FromEachArticlePage_IsCountedByTheService()
+        {
+            Phone.Start();
+            var stored = service.Store.Articles.Single(a => a.ArticleID == 103);
+            var shares = stored.ShareCount;
+            var preview = Open(new mArticle { ArticleID = 103 });
+            var navigation = preview.Navigation;
+
+            foreach (var page in new[] { preview, new vArticle(vArticlePreview.ViewModel.Article), new vArticleWeb(vArticlePreview.ViewModel.Article) })
+            {
+                if (page != preview)
+                    navigation.PushAsync(page);
+                Screen.Tap(page, "share");
+                shares++;
+                Screen.Until(() => stored.ShareCount == shares);
+            }
+        }
+
+        [Fact]
+        public void Errors_ShowAnAlert_AndLeaveTheListEmpty()
+        {
+            var home = Screen.Home();
+            var alerts = new List<string>();
+            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (p, a) => alerts.Add(a.Title + " " + a.Message));
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var closedPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            try
+            {
+                Open(new mArticle { ArticleID = 999 });
+
+                HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + closedPort);
+                Open(new mArticle { ArticleID = 101 });
+                Screen.Tap(home, "refresh");
+                Phone.WaitWhileBusy(home);
+                Assert.Empty(vHome.ViewModel.ArticlesCollection);
+            }
+            finally
+            {
+                HttpClient.DefaultProxy = service.Proxy;
+                MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
+            }
+
+            var oops = "Oops! Une erreur est survenue lors du chargement de l'article.";
+            Assert.Equal(new[] { oops, oops }, alerts);
+        }
+    }
+}
