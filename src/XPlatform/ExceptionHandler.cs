@@ -1,5 +1,6 @@
 using System;
 using System.Net.Http;
+using Microsoft.AppCenter.Crashes;
 using Newtonsoft.Json;
 using Xamarin.Forms;
 
@@ -14,7 +15,7 @@ namespace QuariTro.XPlatform
         /// <param name="ex"></param>
         public static void LogException(Exception ex)
         {
-
+            Crashes.TrackError(ex);
         }
 
         public static void HandleException(Exception ex)

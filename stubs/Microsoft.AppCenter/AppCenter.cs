@@ -38,5 +38,9 @@ namespace Microsoft.AppCenter.Crashes
 {
     public static class Crashes
     {
+        public static void TrackError(Exception exception, IDictionary<string, string> properties = null)
+        {
+            Console.WriteLine("Crashes.TrackError: " + exception.GetType().Name + ": " + exception.Message);
+        }
     }
 }

@@ -45,7 +45,7 @@ namespace QuariTro.Tests
             var readMore = preview.FindByName<Label>("txtReadMore");
             Assert.Equal("Lire la suite", readMore.Text);
 
-            ((TapGestureRecognizer)readMore.GestureRecognizers[0]).Command.Execute(null);
+            ((TapGestureRecognizer)readMore.GestureRecognizers[0]).SendTapped(readMore);
             var web = Assert.IsType<vArticleWeb>(Screen.Current(app));
             var webView = (WebView)((Grid)web.Content).Children[0];
             Assert.Equal(stored.Uri, ((UrlWebViewSource)webView.Source).Url);
