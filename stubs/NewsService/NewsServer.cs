@@ -18,6 +18,12 @@ namespace NewsService
     {
         const int PageSize = 10;
 
+        // Definitions.NewsSource of each source that the service names in its paths.
+        static readonly Dictionary<string, int> Sources = new Dictionary<string, int>
+        {
+            ["Lexpress"] = 2, ["LeMauricien"] = 1, ["ION"] = 4, ["DefiMedia"] = 3,
+        };
+
         static readonly JsonSerializerOptions Json = new JsonSerializerOptions
         {
             PropertyNamingPolicy = null,
@@ -38,10 +44,10 @@ namespace NewsService
             service.MapPost("/Download/Videos", async (HttpRequest request) =>
                 Rows(Page(store.Articles.Where(a => !string.IsNullOrEmpty(a.VideoId)), await Read<Query>(request))));
 
-            foreach (var source in new[] { ("Lexpress", 2), ("LeMauricien", 1), ("ION", 4), ("DefiMedia", 3) })
-                service.MapGet("/" + source.Item1 + "/LaUne", () => Rows(Newest(store.Articles.Where(a => a.NewsSourceID == source.Item2))));
-            foreach (var source in new[] { ("Lexpress", 2), ("LeMauricien", 1) })
-                service.MapGet("/" + source.Item1 + "/PlusLus", () => Rows(MostRead(store.Articles.Where(a => a.NewsSourceID == source.Item2))));
+            foreach (var source in Sources)
+                service.MapGet("/" + source.Key + "/LaUne", () => Rows(Newest(store.Articles.Where(a => a.NewsSourceID == source.Value))));
+            foreach (var source in new[] { "Lexpress", "LeMauricien" })
+                service.MapGet("/" + source + "/PlusLus", () => Rows(MostRead(store.Articles.Where(a => a.NewsSourceID == Sources[source]))));
 
             service.MapPost("/Article", async (HttpRequest request) =>
                 Count(store, await Read<Key>(request), a => a.ReadCount++, a => Results.Json(a, Json)));

@@ -6,9 +6,7 @@ using System.Net.Http;
 using QuariTro.Droid;
 using QuariTro.Xamarin.View;
 using QuariTro.XPlatform;
-using QuariTro.XPlatform.Model;
 using Xamarin.Forms;
-using Xamarin.Forms.Internals;
 using Xunit;
 
 namespace QuariTro.Tests
@@ -33,9 +31,7 @@ namespace QuariTro.Tests
         public void Contact_ShowsTheAppAndReachesTheDevice()
         {
             var app = Phone.Start();
-            var master = (vMenuMaster)((FlyoutPage)app.MainPage).Flyout;
-            master.ListView.SelectedItem = master.ListView.ItemsSource.Cast<mMenuItem>().Single(m => m.Title == "contact");
-            var page = Assert.IsType<vAbout>(Screen.Current(app));
+            var page = Assert.IsType<vAbout>(Screen.Menu(app, "contact"));
             var labels = Descendants(page).OfType<Label>().ToList();
 
             Assert.Equal("QuariTro    (1.2.0)", string.Concat(labels[0].FormattedText.Spans.Select(s => s.Text)));
@@ -68,10 +64,8 @@ namespace QuariTro.Tests
             ExceptionHandler.GetDisplayMessage(new InvalidOperationException("inner"), ref title, ref message);
             Assert.Equal(("Unknown Error", "An unknown error has occurred, please try again"), (title, message));
 
-            var alerts = new List<string>();
-            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (p, a) => alerts.Add(a.Title + ": " + a.Message));
-            var logged = Console(() => ExceptionHandler.HandleException(new HttpRequestException("no network")));
-            MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
+            var logged = string.Empty;
+            var alerts = Screen.Alerts(() => logged = Console(() => ExceptionHandler.HandleException(new HttpRequestException("no network"))));
 
             Assert.Equal(new[] { "Connection Error: no network" }, alerts);
             Assert.Contains("Crashes.TrackError: HttpRequestException: no network", logged);

@@ -31,12 +31,8 @@ namespace QuariTro.Tests
         [InlineData("contact", typeof(vAbout))]
         public void Menu_ShowsTheSelectedPage(string title, System.Type pageType)
         {
-            var menu = (vMenu)Phone.Start().MainPage;
-            var master = (vMenuMaster)menu.Flyout;
+            var page = Screen.Menu(Phone.Start(), title);
 
-            master.ListView.SelectedItem = master.ListView.ItemsSource.Cast<mMenuItem>().Single(m => m.Title == title);
-
-            var page = ((NavigationPage)menu.Detail).CurrentPage;
             Assert.IsType(pageType, page);
             Assert.Equal(title, page.Title);
         }

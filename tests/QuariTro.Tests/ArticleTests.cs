@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -7,7 +6,6 @@ using QuariTro.Droid;
 using QuariTro.Xamarin.View;
 using QuariTro.XPlatform.Model;
 using Xamarin.Forms;
-using Xamarin.Forms.Internals;
 using Xunit;
 
 namespace QuariTro.Tests
@@ -21,10 +19,10 @@ namespace QuariTro.Tests
 
         static Page Open(mArticle article)
         {
-            var navigation = (NavigationPage)((FlyoutPage)Application.Current.MainPage).Detail;
-            navigation.PushAsync(new vArticlePreview(article));
-            Phone.WaitWhileBusy(navigation.CurrentPage);
-            return navigation.CurrentPage;
+            Screen.Current(Application.Current).Navigation.PushAsync(new vArticlePreview(article));
+            var preview = Screen.Current(Application.Current);
+            Phone.WaitWhileBusy(preview);
+            return preview;
         }
 
         [Fact]
@@ -57,7 +55,7 @@ namespace QuariTro.Tests
             var app = Phone.Start();
             var stored = service.Store.Articles.Single(a => a.ArticleID == 102);
 
-            ((NavigationPage)((FlyoutPage)app.MainPage).Detail).PushAsync(new vArticle(new mArticle { ArticleID = 102 }));
+            Screen.Current(app).Navigation.PushAsync(new vArticle(new mArticle { ArticleID = 102 }));
 
             var page = Assert.IsType<vArticle>(Screen.Current(app));
             Phone.WaitWhileBusy(page);
@@ -88,29 +86,29 @@ namespace QuariTro.Tests
         public void Errors_ShowAnAlert_AndLeaveTheListEmpty()
         {
             var home = Screen.Home();
-            var alerts = new List<string>();
-            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (p, a) => alerts.Add(a.Title + " " + a.Message));
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             var closedPort = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            try
+            var alerts = Screen.Alerts(() =>
             {
-                Open(new mArticle { ArticleID = 999 });
+                try
+                {
+                    Open(new mArticle { ArticleID = 999 });
 
-                HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + closedPort);
-                Open(new mArticle { ArticleID = 101 });
-                Screen.Tap(home, "refresh");
-                Phone.WaitWhileBusy(home);
-                Assert.Empty(vHome.ViewModel.ArticlesCollection);
-            }
-            finally
-            {
-                HttpClient.DefaultProxy = service.Proxy;
-                MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
-            }
+                    HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + closedPort);
+                    Open(new mArticle { ArticleID = 101 });
+                    Screen.Tap(home, "refresh");
+                    Phone.WaitWhileBusy(home);
+                    Assert.Empty(vHome.ViewModel.ArticlesCollection);
+                }
+                finally
+                {
+                    HttpClient.DefaultProxy = service.Proxy;
+                }
+            });
 
-            var oops = "Oops! Une erreur est survenue lors du chargement de l'article.";
+            var oops = "Oops!: Une erreur est survenue lors du chargement de l'article.";
             Assert.Equal(new[] { oops, oops }, alerts);
         }
     }

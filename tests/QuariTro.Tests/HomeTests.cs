@@ -17,25 +17,25 @@ namespace QuariTro.Tests
             .Where(a => a.Title.Contains(text, System.StringComparison.OrdinalIgnoreCase) || a.Teaser.Contains(text, System.StringComparison.OrdinalIgnoreCase))
             .OrderByDescending(a => a.PublicationDateTime).Take(10).Select(a => a.Title).ToArray();
 
-        static string[] Shown(vHome home) => vHome.ViewModel.ArticlesCollection.Select(a => a.Title).ToArray();
+        static string[] Shown() => vHome.ViewModel.ArticlesCollection.Select(a => a.Title).ToArray();
 
         [Fact]
         public void Home_ListsTheNewestArticles_AndReloadsThemOnRefresh()
         {
             var home = Screen.Home();
             var list = home.FindByName<CollectionView>("listArticles");
-            Assert.Equal(Newest(), Shown(home));
+            Assert.Equal(Newest(), Shown());
             Assert.Equal(Newest()[0], Phone.Rows(list.ItemTemplate, list.ItemsSource).First().Split(" | ")[0]);
 
             vHome.ViewModel.ArticlesCollection.Clear();
             Screen.Tap(home, "refresh");
             Phone.WaitWhileBusy(home);
-            Assert.Equal(Newest(), Shown(home));
+            Assert.Equal(Newest(), Shown());
 
             vHome.ViewModel.ArticlesCollection.Clear();
             ((RefreshView)((Grid)home.Content).Children[1]).Command.Execute(null);
             Phone.WaitWhileBusy(home);
-            Assert.Equal(Newest(), Shown(home));
+            Assert.Equal(Newest(), Shown());
         }
 
         [Fact]
@@ -47,13 +47,13 @@ namespace QuariTro.Tests
             list.RemainingItemsThresholdReachedCommand.Execute(null);
             Phone.WaitWhileBusy(home);
             var all = service.Store.Articles.OrderByDescending(a => a.PublicationDateTime).Select(a => a.Title);
-            Assert.Equal(all, Shown(home));
+            Assert.Equal(all, Shown());
 
             // One article fewer: the next page from there starts with the last one, which the list holds already.
             vHome.ViewModel.ArticlesCollection.RemoveAt(0);
             list.RemainingItemsThresholdReachedCommand.Execute(null);
             Phone.WaitWhileBusy(home);
-            Assert.Equal(all.Skip(1), Shown(home));
+            Assert.Equal(all.Skip(1), Shown());
         }
 
         [Fact]
@@ -64,20 +64,20 @@ namespace QuariTro.Tests
 
             Screen.Tap(home, "search");
             Assert.True(searchBar.IsVisible);
-            Assert.Empty(Shown(home));
+            Assert.Empty(Shown());
             searchBar.Text = "BUDGET";
             ((ISearchBarController)searchBar).OnSearchButtonPressed();
             Phone.WaitWhileBusy(home);
-            Assert.Equal(Newest("budget"), Shown(home));
-            Assert.Equal(3, Shown(home).Length);
+            Assert.Equal(Newest("budget"), Shown());
+            Assert.Equal(3, Shown().Length);
 
             Assert.True(Application.Current.MainPage.SendBackButtonPressed());
             Assert.False(searchBar.IsVisible);
-            Assert.Equal(Newest(), Shown(home));
+            Assert.Equal(Newest(), Shown());
 
             Screen.Tap(home, "search");
             Screen.Tap(home, "search");
-            Assert.Equal(Newest(), Shown(home));
+            Assert.Equal(Newest(), Shown());
         }
     }
 }

@@ -1,7 +1,6 @@
 using System.Linq;
 using QuariTro.Droid;
 using QuariTro.Xamarin.View;
-using QuariTro.XPlatform.Model;
 using Xamarin.Forms;
 using Xunit;
 
@@ -20,9 +19,7 @@ namespace QuariTro.Tests
         public void LesPlusLus_ListsTheMostRead_RefreshesAndOpensAnArticle()
         {
             var app = Phone.Start();
-            var master = (vMenuMaster)((FlyoutPage)app.MainPage).Flyout;
-            master.ListView.SelectedItem = master.ListView.ItemsSource.Cast<mMenuItem>().Single(m => m.Title == "les plus lus");
-            var page = Assert.IsType<vLesPlusLus>(Screen.Current(app));
+            var page = Assert.IsType<vLesPlusLus>(Screen.Menu(app, "les plus lus"));
             Phone.WaitWhileBusy(page);
             Assert.Equal(MostRead(), vLesPlusLus.ViewModel.ArticlesPlusLus.Select(a => a.Title));
 

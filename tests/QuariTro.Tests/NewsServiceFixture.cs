@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Net;
@@ -9,7 +10,9 @@ using Microsoft.Extensions.DependencyInjection;
 using NewsService;
 using QuariTro.Droid;
 using QuariTro.Xamarin.View;
+using QuariTro.XPlatform.Model;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Xunit;
 
 namespace QuariTro.Tests
@@ -56,6 +59,29 @@ namespace QuariTro.Tests
         }
 
         public static Page Current(Application app) => ((NavigationPage)((FlyoutPage)app.MainPage).Detail).CurrentPage;
+
+        /// <summary>
+        /// Selects the menu's entry of that title, as the user taps it, and answers the page shown.
+        /// </summary>
+        public static Page Menu(Application app, string title)
+        {
+            var master = (vMenuMaster)((FlyoutPage)app.MainPage).Flyout;
+            master.ListView.SelectedItem = master.ListView.ItemsSource.Cast<mMenuItem>().Single(m => m.Title == title);
+            return Current(app);
+        }
+
+        /// <summary>
+        /// The alerts that the app shows while the action runs, each as "title: message".
+        /// </summary>
+        public static List<string> Alerts(Action action)
+        {
+            var alerts = new List<string>();
+            var subscriber = new object();
+            MessagingCenter.Subscribe<Page, AlertArguments>(subscriber, Page.AlertSignalName, (p, a) => alerts.Add(a.Title + ": " + a.Message));
+            try { action(); }
+            finally { MessagingCenter.Unsubscribe<Page, AlertArguments>(subscriber, Page.AlertSignalName); }
+            return alerts;
+        }
 
         public static void Tap(Page page, string toolbarItem) =>
             ((IMenuItemController)page.ToolbarItems.Single(t => t.Text == toolbarItem)).Activate();
