@@ -138,7 +138,7 @@ namespace QuariTro.XPlatform
             }
         }
 
-        public static async void LoadVideo(mArticle article)
+        public static async Task LoadVideo(mArticle article)
         {
             try
             {

@@ -38,8 +38,9 @@ namespace QuariTro.Tests
 
             var stored = service.Store.Articles.Single(a => a.ArticleID == 112);
             var views = stored.ViewCount;
-            LiveAccess.LoadVideo(new mArticle { ArticleID = 112 });
-            Screen.Until(() => stored.ViewCount == views + 1);
+            await LiveAccess.LoadVideo(new mArticle { ArticleID = 112 });
+            Assert.Equal(views + 1, stored.ViewCount);
+            await Assert.ThrowsAsync<System.Net.Http.HttpRequestException>(() => LiveAccess.LoadVideo(new mArticle { ArticleID = 999 }));
         }
     }
 }
