@@ -41,7 +41,7 @@ namespace QuariTro.XPlatform
             }
             else
             {
-                mediaType = "application/x-www-form-urlencoded";
+                mediaType = "application/json";
                 if (content != null)
                     httpContent = new StringContent(JsonConvert.SerializeObject(content), Encoding.UTF8, mediaType);
             }
@@ -62,6 +62,10 @@ namespace QuariTro.XPlatform
             catch (Exception ex)
             {
                 throw ex;
+            }
+            finally
+            {
+                client.Dispose();
             }
         }
     }

@@ -7,7 +7,6 @@ using System.IO;
 using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
@@ -38,29 +37,22 @@ namespace NewsService
             var store = app.Services.GetRequiredService<NewsStore>();
             var service = app.MapGroup("/servicedb.svc");
 
-            service.MapPost("/Download/Articles/All", async (HttpRequest request) =>
-                Rows(Page(store.Articles, await Read<Query>(request))));
+            service.MapPost("/Download/Articles/All", (Query query) => Rows(Page(store.Articles, query)));
             service.MapGet("/Download/Articles/PlusLus", () => Rows(MostRead(store.Articles)));
-            service.MapPost("/Download/Videos", async (HttpRequest request) =>
-                Rows(Page(store.Articles.Where(a => !string.IsNullOrEmpty(a.VideoId)), await Read<Query>(request))));
+            service.MapPost("/Download/Videos", (Query query) =>
+                Rows(Page(store.Articles.Where(a => !string.IsNullOrEmpty(a.VideoId)), query)));
 
             foreach (var source in Sources)
                 service.MapGet("/" + source.Key + "/LaUne", () => Rows(Newest(store.Articles.Where(a => a.NewsSourceID == source.Value))));
             foreach (var source in new[] { "Lexpress", "LeMauricien" })
                 service.MapGet("/" + source + "/PlusLus", () => Rows(MostRead(store.Articles.Where(a => a.NewsSourceID == Sources[source]))));
 
-            service.MapPost("/Article", async (HttpRequest request) =>
-                Count(store, await Read<Key>(request), a => a.ReadCount++, a => Results.Json(a, Json)));
-            service.MapPost("/Video", async (HttpRequest request) =>
-                Count(store, await Read<Key>(request), a => a.ViewCount++, a => Results.Ok()));
-            service.MapPost("/ShareArticle", async (HttpRequest request) =>
-                Count(store, await Read<Key>(request), a => a.ShareCount++, a => Results.Ok()));
+            service.MapPost("/Article", (Key key) => Count(store, key, a => a.ReadCount++, a => Results.Json(a, Json)));
+            service.MapPost("/Video", (Key key) => Count(store, key, a => a.ViewCount++, a => Results.Ok()));
+            service.MapPost("/ShareArticle", (Key key) => Count(store, key, a => a.ShareCount++, a => Results.Ok()));
 
             return app;
         }
-
-        // The app posts JSON under the content type application/x-www-form-urlencoded: read it as JSON.
-        static async Task<T> Read<T>(HttpRequest request) => await JsonSerializer.DeserializeAsync<T>(request.Body, Json);
 
         static IEnumerable<Article> Newest(IEnumerable<Article> articles) => articles.OrderByDescending(a => a.PublicationDateTime);
 
