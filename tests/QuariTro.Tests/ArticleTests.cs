@@ -2,6 +2,8 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Text;
+using Newtonsoft.Json;
 using QuariTro.Droid;
 using QuariTro.Xamarin.View;
 using QuariTro.XPlatform.Model;
@@ -61,6 +63,39 @@ namespace QuariTro.Tests
             Phone.WaitWhileBusy(page);
             Assert.Equal(stored.Content, page.FindByName<Label>("txtContent").Text);
             Assert.Equal(stored.Title, page.FindByName<Label>("txtTitle").Text);
+        }
+
+        [Fact]
+        public void Open_AnotherArticleWhileOneLoads_ShowsTheLastOpened()
+        {
+            var app = Phone.Start();
+            var first = service.Store.Articles.Single(a => a.ArticleID == 104);
+            var second = service.Store.Articles.Single(a => a.ArticleID == 106);
+            var slow = new TcpListener(IPAddress.Loopback, 0);
+            slow.Start();
+            try
+            {
+                HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)slow.LocalEndpoint).Port);
+                Screen.Current(app).Navigation.PushAsync(new vArticlePreview(new mArticle { ArticleID = first.ArticleID }));
+                using var firstRequest = slow.AcceptTcpClient();
+                HttpClient.DefaultProxy = service.Proxy;
+                var preview = new vArticlePreview(new mArticle { ArticleID = second.ArticleID });
+                Screen.Current(app).Navigation.PushAsync(preview);
+
+                // The first article's answer comes after the second was opened.
+                var body = JsonConvert.SerializeObject(new { first.ArticleID, first.Title, first.Content, first.Uri });
+                var answer = "HTTP/1.1 200 OK\r\nContent-Type: application/json\r\nConnection: close\r\nContent-Length: "
+                    + Encoding.UTF8.GetByteCount(body) + "\r\n\r\n" + body;
+                firstRequest.GetStream().Write(Encoding.UTF8.GetBytes(answer));
+                Screen.Until(() => preview.FindByName<Label>("txtTitle").Text == second.Title);
+                Phone.WaitWhileBusy(preview);
+                Assert.Equal(second.Content, preview.FindByName<Label>("txtContent").Text);
+            }
+            finally
+            {
+                HttpClient.DefaultProxy = service.Proxy;
+                slow.Stop();
+            }
         }
 
         [Fact]

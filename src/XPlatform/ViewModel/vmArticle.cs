@@ -96,6 +96,8 @@ namespace QuariTro.XPlatform.ViewModel
         {
             if (IsLoading) return;
 
+            var article = Article;
+            mArticle result = null;
             try
             {
                 IsLoading = true;
@@ -109,7 +111,9 @@ namespace QuariTro.XPlatform.ViewModel
                 if (Article.Content == null || Article.Content.Length <= 0)
                 {
                     //Load the full article details
-                    var result = await LiveAccess.LoadArticle(Article);
+                    result = await LiveAccess.LoadArticle(Article);
+                    //Another article was set while this one was loading: leave it, it is loaded next
+                    if (Article != article) return;
                     ArticleURLText = result.Uri;
                     if (result.IsWebView)
                     {
@@ -134,6 +138,8 @@ namespace QuariTro.XPlatform.ViewModel
             finally
             {
                 IsLoading = false;
+                if (Article != article && Article != result)
+                    LoadData();
             }
         }
 
