@@ -144,7 +144,7 @@ namespace QuariTro.Tests
             });
 
             var oops = "Oops!: Une erreur est survenue lors du chargement de l'article.";
-            Assert.Equal(new[] { oops, oops }, alerts);
+            Assert.Equal(new[] { oops, oops, "Connection Error: Connection refused (127.0.0.1:" + closedPort + ")" }, alerts);
         }
     }
 }

@@ -197,9 +197,9 @@ namespace QuariTro.XPlatform.ViewModel
 
 
             }
-            catch
+            catch (Exception ex)
             {
-                //ignored
+                ExceptionHandler.HandleException(ex);
             }
             finally
             {

@@ -89,9 +89,9 @@ namespace QuariTro.XPlatform.ViewModel
 
                 ArticlesPlusLus = new System.Collections.ObjectModel.ObservableCollection<mArticle>(realArticles);
             }
-            catch
+            catch (Exception ex)
             {
-                //ignored
+                ExceptionHandler.HandleException(ex);
             }
             finally
             {
