@@ -1,4 +1,5 @@
 using System;
+using QuariTro.XPlatform;
 using QuariTro.XPlatform.Model;
 using QuariTro.XPlatform.ViewModel;
 using Microsoft.AppCenter.Crashes;
@@ -40,9 +41,9 @@ namespace QuariTro.Xamarin.View
                     await ViewModel.Share();
                 }, ToolbarItemOrder.Primary, 0)); 
             }
-            catch 
+            catch (Exception ex)
             {
-              
+                ExceptionHandler.HandleException(ex);
             }
 
 

@@ -1,3 +1,5 @@
+using System;
+using QuariTro.XPlatform;
 using QuariTro.XPlatform.Model;
 using QuariTro.XPlatform.ViewModel;
 using Xamarin.Forms;
@@ -35,7 +37,7 @@ namespace QuariTro.Xamarin.View
                 
                 ToolbarItems.Add(new ToolbarItem("share", "tbshare.png", async () => { await ViewModel.Share(); }, ToolbarItemOrder.Primary, 0));
             }
-            catch { }
+            catch (Exception ex) { ExceptionHandler.HandleException(ex); }
         }
     }
 }

@@ -1,3 +1,4 @@
+using QuariTro.XPlatform;
 using QuariTro.XPlatform.Model;
 using QuariTro.XPlatform.ViewModel;
 using System;
@@ -37,8 +38,10 @@ namespace QuariTro.Xamarin.View
 					await ViewModel.Share();
 				}, ToolbarItemOrder.Primary, 0));
 			}
-			catch
-			{}
+			catch (Exception ex)
+			{
+				ExceptionHandler.HandleException(ex);
+			}
 		}
 	}
 }
