@@ -1,3 +1,4 @@
+using QuariTro.XPlatform;
 using QuariTro.XPlatform.ViewModel;
 using Microsoft.AppCenter.Analytics;
 using Newtonsoft.Json;
@@ -54,7 +55,7 @@ namespace QuariTro.Xamarin.View
                 };
                 this.imgFacebook.GestureRecognizers.Add(dealsTap);
             }
-            catch { }
+            catch (Exception ex) { ExceptionHandler.HandleException(ex); }
 
         }
     }
