@@ -18,7 +18,7 @@ namespace QuariTro.XPlatform.ViewModel {
 
 		public string ApplicationName => AppInfo.Name;
 		public string ApplicationVersion => VersionTracking.CurrentVersion;
-		public string ApplicationVersion2 => AppInfo.VersionString;
+		public string ApplicationVersionString => AppInfo.VersionString;
 
 		public vmAbout() {
 		}

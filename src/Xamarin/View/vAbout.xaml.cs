@@ -34,8 +34,8 @@ namespace QuariTro.Xamarin.View
                 InitializeComponent();
                 this.BindingContext = ViewModel;
 
-                TapGestureRecognizer dealsTap = new TapGestureRecognizer();
-                dealsTap.Tapped += async (s, e) =>
+                TapGestureRecognizer facebookTap = new TapGestureRecognizer();
+                facebookTap.Tapped += async (s, e) =>
                 {
                     try
                     {
@@ -53,7 +53,7 @@ namespace QuariTro.Xamarin.View
                     {
                     }
                 };
-                this.imgFacebook.GestureRecognizers.Add(dealsTap);
+                this.imgFacebook.GestureRecognizers.Add(facebookTap);
             }
             catch (Exception ex) { ExceptionHandler.HandleException(ex); }
 

@@ -15,11 +15,11 @@ namespace QuariTro.Xamarin.View
 
             MasterPage.ListView.ItemSelected += ListView_ItemSelected;
 
-            var firstItem = MasterPage.ListView.ItemsSource as ObservableCollection<mMenuItem>;
+            var menuItems = MasterPage.ListView.ItemsSource as ObservableCollection<mMenuItem>;
 
-            if (firstItem != null)
+            if (menuItems != null)
             {
-                var menuItem = firstItem[0];
+                var menuItem = menuItems[0];
 
                 MasterPage.ListView.SelectedItem = menuItem;
             }
