@@ -22,7 +22,6 @@ namespace QuariTro.XPlatform
                 try
                 {
                     DateTimeOffset dtValue = (DateTimeOffset)value;
-                    dtValue.ToString("yyyy-MM-ddTHH:mm:ss.FFFFFFFK");
                     writer.WriteValue(dtValue.ToString("yyyy-MM-ddTHH:mm:ss.FFFFFFFK"));
                 }
                 catch

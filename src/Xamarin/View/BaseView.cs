@@ -7,12 +7,12 @@ namespace QuariTro.Xamarin.View
 {
     public class BaseView : ContentPage
     {
-        #region contructor
+        #region constructor
         public BaseView()
         {
 
         }
-        #endregion contructor
+        #endregion constructor
 
     }
 }

@@ -11,7 +11,7 @@ namespace QuariTro.Xamarin.View
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class vArticle : ContentPage
     {
-        #region variables;
+        #region variables
         private static vmArticle viewModel;
 
         public static vmArticle ViewModel
@@ -45,10 +45,10 @@ namespace QuariTro.Xamarin.View
             {
                 ExceptionHandler.HandleException(ex);
             }
-
-
-            #endregion constructor
         }
+
+        #endregion constructor
+
         protected override void OnAppearing()
         {
             base.OnAppearing();

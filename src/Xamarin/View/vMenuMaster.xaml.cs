@@ -12,7 +12,7 @@ namespace QuariTro.Xamarin.View
         {
             InitializeComponent();
 
-            // Supplies the MenuItems and IsLoading bindings used in the XAML.
+            // Supplies the MenuItems binding used in the XAML.
             BindingContext = new QuariTro.XPlatform.ViewModel.vmMenu();
             // Only valid after InitializeComponent creates MenuItemsListView.
             ListView = MenuItemsListView;
