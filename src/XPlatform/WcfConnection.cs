@@ -26,7 +26,7 @@ namespace QuariTro.XPlatform
             client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", credentials);
 
             HttpMethod method;
-            string mediaType;
+            string mediaType = "application/json";
             HttpContent httpContent = null;
 
             if (content == null)
@@ -36,12 +36,10 @@ namespace QuariTro.XPlatform
 
             if (content is string)
             {
-                mediaType = "application/json";
                 httpContent = new StringContent(content as string, Encoding.UTF8, mediaType);
             }
             else
             {
-                mediaType = "application/json";
                 if (content != null)
                     httpContent = new StringContent(JsonConvert.SerializeObject(content), Encoding.UTF8, mediaType);
             }
